@@ -66,6 +66,10 @@ public class ChangeBackgrounds : MonoBehaviour {
             case 9:
                 background9.SetActive(true);
                 break;
+            case 0:
+            case 10:
+                background10.SetActive(true);
+                break;
 
         }
     }

@@ -1,0 +1,11 @@
+public enum GiftItemType
+{
+    Removead,
+    Coin,
+    Crown,
+    Spirit,
+    Revive,
+    InfiniteSpirit,
+    InfiniteRevive,
+    Skin,
+}

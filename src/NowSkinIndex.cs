@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NowSkinIndex : MonoBehaviour
+{
+    public int NowIndex;
+}

@@ -1,0 +1,7 @@
+//白天、黑夜和boss主题
+public enum ThemeType
+{
+    Day,
+    Night,
+    Boss,
+}

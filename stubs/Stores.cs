@@ -1,0 +1,4 @@
+// Stand-in for the store namespace that addGiftItem imports (Stores): nothing in it is called.
+namespace Stores
+{
+}
