@@ -121,7 +121,8 @@ namespace UnityEngine.Purchasing
                 listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
                 return;
             }
-            listener.OnInitialized(new Store(listener, builder.products), new Store(listener, builder.products));
+            Store store = new Store(listener, builder.products);
+            listener.OnInitialized(store, store);
         }
 
         class Store : IStoreController, IExtensionProvider
