@@ -303,7 +303,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return _parent; }
-            set { SetParent(value); }
         }
 
         public void SetParent(Transform newParent)
@@ -495,12 +494,12 @@ namespace UnityEngine
 
     public enum TextAnchor
     {
-        UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
+        MiddleRight
     }
 
     public enum PlayMode
     {
-        StopSameLayer, StopAll
+        StopAll
     }
 
     public class AnimationState

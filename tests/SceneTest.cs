@@ -48,6 +48,17 @@ public abstract class SceneTest
         return t.GetComponent<Text>().text;
     }
 
+    // What the action prints to standard output.
+    protected static string Printed(System.Action action)
+    {
+        System.IO.TextWriter console = System.Console.Out;
+        var output = new System.IO.StringWriter();
+        System.Console.SetOut(output);
+        action();
+        System.Console.SetOut(console);
+        return output.ToString();
+    }
+
     protected static void Tap(Transform t)
     {
         t.GetComponent<Button>().onClick.Invoke();

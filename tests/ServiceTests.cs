@@ -5,16 +5,6 @@ using Xunit;
 
 public class ServiceTests : SceneTest
 {
-    static string Printed(System.Action action)
-    {
-        System.IO.TextWriter console = System.Console.Out;
-        var output = new System.IO.StringWriter();
-        System.Console.SetOut(output);
-        action();
-        System.Console.SetOut(console);
-        return output.ToString();
-    }
-
     [Fact]
     public void EveryProviderGetsEachEventInOrderAndInitialisesOnce()
     {

@@ -147,17 +147,13 @@ public class GiftShopTests : SceneTest
     {
         FieldInfo controller = typeof(IapManger).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static);
         controller.SetValue(null, null);
-        System.IO.TextWriter console = System.Console.Out;
-        var output = new System.IO.StringWriter();
-        System.Console.SetOut(output);
-        IapManger.instance.Start();
-        System.Console.SetOut(console);
+        string printed = Printed(IapManger.instance.Start);
 
         ProductCollection products = ((IStoreController)controller.GetValue(null)).products;
         Assert.Equal(ProductType.NonConsumable, products.WithID("gift.bundle").definition.type);
         Assert.Equal(ProductType.Consumable, products.WithID("gift.coins").definition.type);
-        Assert.Contains("[facebook] PURCHASE Name=Initialize Result=OK", output.ToString());
-        Assert.Contains("[cmplay] PURCHASE Name=Initialize Result=OK", output.ToString());
+        Assert.Contains("[facebook] PURCHASE Name=Initialize Result=OK", printed);
+        Assert.Contains("[cmplay] PURCHASE Name=Initialize Result=OK", printed);
     }
 
     [Fact]
