@@ -33,13 +33,13 @@ public class Debug : MonoBehaviour
         GameObject logUi = GameObject.Find("LogUI");
         if (logUi != null)
         {
-            Text text2 = logUi.GetComponent<Text>();
-            if (text2 != null)
+            Text logText = logUi.GetComponent<Text>();
+            if (logText != null)
             {
-                text2.text = string.Empty;
+                logText.text = string.Empty;
                 foreach (var log in _logList)
                 {
-                    text2.text += log + "\n";
+                    logText.text += log + "\n";
                 }
             }
         }
