@@ -70,13 +70,13 @@ public class TiliUpdate : MonoBehaviour
                 iIntervalSeconds = 0;
             // Countdown to the next point; for example respiritTime 300 and 70s elapsed gives
             // 03:50.
-            int minus = (respiritTime - iIntervalSeconds) / 60;
+            int minutes = (respiritTime - iIntervalSeconds) / 60;
             int sec = (respiritTime - iIntervalSeconds) % 60;
-            if (minus < 0)
-                minus = 0;
+            if (minutes < 0)
+                minutes = 0;
             if (sec < 0)
                 sec = 0;
-            bool flag = false;
+            bool restart = false;
             //添加的体力数
             if (iIntervalSeconds > respiritTime)
             {
@@ -87,7 +87,7 @@ public class TiliUpdate : MonoBehaviour
                 // right away.
                 if (Base.currentSpirit == 0 && !SingletonManager<mc>.Instance.isActive)
                 {
-                    flag = true;
+                    restart = true;
                 }
                 //添加后的体力数时最大体力，且原本体力不是最大值
                 if (Base.currentSpirit + spiritGet * spiritMul > spiritmax && Base.currentSpirit < spiritmax)
@@ -106,11 +106,10 @@ public class TiliUpdate : MonoBehaviour
                 _timeLastAdd = DateTime.Now;
                 PlayerPrefs.SetString("LastSpiritAddTime", _timeLastAdd.ToString("yyyy-MM-dd   HH:mm:ss"));
             }
-            string str = string.Format("{0:D2}:{1:D2}", minus, sec);
-            timeText.text = str;
+            timeText.text = string.Format("{0:D2}:{1:D2}", minutes, sec);
             timeText.gameObject.SetActive(true);
             //死亡后一段时间时间到了，立即复活
-            if (flag)
+            if (restart)
             {
                 SingletonManager<mc>.Instance.Restart();
             }
