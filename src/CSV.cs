@@ -34,8 +34,7 @@ public class CSV : TextLoader
 
     public string getString(int row , string name)
     {
-        int col = 1;
-        col = getcol(name);
+        int col = getcol(name);
         if (col == -1)
         {
             return string.Empty;
@@ -100,8 +99,7 @@ public class CSV : TextLoader
 
     public float getFloat(int row, string name)
     {
-        int col = 1;
-        col = getcol(name);
+        int col = getcol(name);
         if (col == -1)
         {
             return 0;

@@ -6,8 +6,7 @@ public class FirstReviveInit : MonoBehaviour {
     public Text m_pay;
     public void Init(float per, int pay)
     {
-        int _per = (int)per;
-        m_per.text = _per+"%";
+        m_per.text = (int)per+"%";
         m_pay.text = "(-"+ pay+")";
     }  
 }

@@ -39,7 +39,6 @@ public class GiftShopConfig : MonoBehaviour {
                 inst.item = new GiftItem();
                 inst.item._typecounts = new Dictionary<GiftItemType, int>();
                 inst.nID = stock_csv.getInt(i, "id");
-                int noad = stock_csv.getInt(i, "noad");
                 GiftItem.loadItemData(i, inst.item, stock_csv);
                 inst.item._Times = stock_csv.getInt( i, "time");
                 inst.dayLimit = stock_csv.getInt( i, "daycount"); 

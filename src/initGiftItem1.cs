@@ -270,7 +270,6 @@ public class initGiftItem1 : MonoBehaviour
         {
             if (i > 2)
                 break;
-            GiftItemType t = enumerator.Current.Key;
             setIcon(i, enumerator.Current.Key, enumerator.Current.Value);
             i++;
         }
