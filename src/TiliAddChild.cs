@@ -11,7 +11,7 @@ public class TiliAddChild : MonoBehaviour
     /// <summary>
     /// Titles are picked by type: 0 stamina, 1 gold, 2 revive coin.
     /// </summary>
-    private static string[] Titiles = new string[] { "体力", "金币", "复活币" };
+    private static string[] Titles = new string[] { "体力", "金币", "复活币" };
 
     private GameObject copyLast;
 
@@ -29,11 +29,11 @@ public class TiliAddChild : MonoBehaviour
     /// <param name="type"></param>
     public void ShowType(int type) {
         BuyConfig config = gameObject.GetComponent<BuyConfig>();
-        // The int is cast to BuyType, so type must also fit Titiles' index range 0..2.
+        // The int is cast to BuyType, so type must also fit Titles' index range 0..2.
         BuyConfigInstance tempConfig = config.GetConfig( (initBuyCellItem.BuyType) type);
         InitAddInfo(tempConfig.counts, tempConfig.texts, tempConfig.sprite, tempConfig.len, (initBuyCellItem.BuyType)type);
         GameObject title = gameObject.transform.Find("title").gameObject;
-        title.GetComponent<Text>().text = Titiles[type];
+        title.GetComponent<Text>().text = Titles[type];
 
         SingletonManager<UI>.Instance.OpenSecondBox();
         SingletonManager<UI>.Instance.gameScence.SetActive(false);

@@ -11,14 +11,14 @@ public class initBuyCellItem : MonoBehaviour
     }
 
     public GameObject shop;
-    public void setValue(BuyType bT, int TiliCount, string buyText,Sprite sprite)
+    public void setValue(BuyType bT, int buyCount, string buyText,Sprite sprite)
     {
-        _Count = TiliCount;
+        _Count = buyCount;
 
         Text text = this.gameObject.transform.Find("text").gameObject.GetComponent<Text>();
         text.text = buyText;
         Text count = this.gameObject.transform.Find("count").gameObject.GetComponent<Text>();
-        count.text = "X" + TiliCount.ToString();
+        count.text = "X" + buyCount.ToString();
 
         Image icon = this.gameObject.transform.Find("icon").gameObject.GetComponent<Image>();
         icon.sprite = sprite;

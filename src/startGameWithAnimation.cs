@@ -27,10 +27,10 @@ public class startGameWithAnimation : MonoBehaviour
             SingletonManager<UI>.Instance.MessageBox(UnityGlobalObject<LanguageLocalizationManager>.GetInstance().GetString("NOSPIRIT"),
                string.Empty, () =>
                {
-                   GameObject itemList_Obj = GameObject.Find("Canvas").transform.Find("ResourceShop").gameObject;
-                   if (itemList_Obj == null)
+                   GameObject resourceShop = GameObject.Find("Canvas").transform.Find("ResourceShop").gameObject;
+                   if (resourceShop == null)
                        return;
-                   var tiliAddChild_Item = itemList_Obj.GetComponent<TiliAddChild>();
+                   var tiliAddChild_Item = resourceShop.GetComponent<TiliAddChild>();
                    if (tiliAddChild_Item == null)
                        return;
                    SingletonManager<UI>.Instance._giftShop.Add(1);
