@@ -173,14 +173,14 @@ public class initGiftItem1 : MonoBehaviour
         if (config.money.usespirit != 0)
         {
             text.text = "" + config.money.usespirit;
-            UnityEngine.UI.Image icon = this.gameObject.transform.Find("moneyIcon").gameObject.AddComponent<Image>();
+            Image icon = this.gameObject.transform.Find("moneyIcon").gameObject.AddComponent<Image>();
             icon.sprite = _spirit;
         }
         else
             if (config.money.usecrown != 0)
         {
             text.text = "" + config.money.usecrown;
-            UnityEngine.UI.Image icon = this.gameObject.transform.Find("moneyIcon").gameObject.AddComponent<Image>();
+            Image icon = this.gameObject.transform.Find("moneyIcon").gameObject.AddComponent<Image>();
             icon.sprite = _Crown;
         }
         else if (config.money.usecoin != 0)
